@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace RenneDor.Ezsocio.Core.Caching
+{
+    public interface IBusinessCache<TDependency> where TDependency:class 
+    {
+        List<TDependency> GetAllData();
+    }
+}
