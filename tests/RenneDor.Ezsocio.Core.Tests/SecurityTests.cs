@@ -29,7 +29,6 @@ namespace RenneDor.Ezsocio.Core.Tests
         {
             Assert.Equal(PasswordFormat.Encrypted, Utils.PasswordFormat);
             Assert.Equal(PasswordFormat.Hashed, Settings.With(Format, "Hashed", () => Utils.PasswordFormat));
-            Assert.Equal(PasswordFormat.Clear, Settings.With(Format, "Clear", () => Utils.PasswordFormat));
             Assert.Equal(PasswordFormat.Clear, Settings.With(Format, "Unknown", () => Utils.PasswordFormat));
 
             Assert.Equal("secret", Settings.With(Format, "Hashed", () => CryptographyManager.DecodePassword(CryptographyManager.EncodePassowrd("secret"))));

@@ -44,15 +44,13 @@ namespace RenneDor.Ezsocio.Core.Tests
         [Fact]
         public void BaseViewPageRendersInsideTheThemeMaster()
         {
-            var page = site.Get("");
-            Assert.Contains("<title>Standard theme</title>", page);
-            Assert.Matches("<body>\\s*<p>Welcome, visitor!</p>", page);
+            Assert.Matches("<title>Standard theme</title>\\s*</head>\\s*<body>\\s*<p>", site.Get(""));
         }
 
         [Fact]
         public void ResourcesAreFormattedInViewsAndControllers()
         {
-            Assert.Contains("<p>Welcome, visitor!</p>", site.Get("Home/Index"));
+            Assert.Contains("<p>Welcome, visitor!</p>", site.Get(""));
             Assert.Equal("Welcome, you!", site.Get("Home/Greeting/you"));
         }
 
