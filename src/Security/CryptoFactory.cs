@@ -36,7 +36,7 @@ namespace RenneDor.Ezsocio.Core.Security
         /// <returns></returns>
         public static ICryptographyProvider HashCreate()
         {
-            return new HashAlgorithmProvider();//only for test.
+            return new HashAlgorithmProvider();
         }
 
         /// <summary>

@@ -1,9 +1,11 @@
 using System;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace RenneDor.Ezsocio.Core.Security
 {
     /// <summary>
-    /// The hash algorithm provider, just a test provider.
+    /// The hash algorithm provider: SHA-256, Base64 encoded.
     /// </summary>
     public class HashAlgorithmProvider : ICryptographyProvider
     {
@@ -18,14 +20,14 @@ namespace RenneDor.Ezsocio.Core.Security
             {
                 throw new InvalidOperationException("There is no encrypting target. ");
             }
-            return source;
+            return Convert.ToBase64String(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(source)));
         }
 
         /// <summary>
         /// Decryptings the specified source.
         /// </summary>
         /// <param name="source">The source.</param>
-        /// <returns>After decryting result.</returns>
+        /// <returns>The source unchanged, since a hash cannot be decrypted.</returns>
         public string Decrypting(string source)
         {
             if (string.IsNullOrEmpty(source))

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Text;
 using System.Security.Cryptography;
 using System.IO;
@@ -18,13 +19,13 @@ namespace RenneDor.Ezsocio.Core.Security
         /// </summary>
         private T provider = new T();
         /// <summary>
-        /// 默认密钥
+        /// 默认密钥,取自配置RenneDor.Ezsocio.SymmetricKey
         /// </summary>
-        private byte[] bKeys = Encoding.ASCII.GetBytes("KEY_HERE");
+        private byte[] bKeys = Encoding.ASCII.GetBytes(ConfigurationManager.AppSettings["RenneDor.Ezsocio.SymmetricKey"]);
         /// <summary>
-        /// 默认初始化向量
+        /// 默认初始化向量,取自配置RenneDor.Ezsocio.SymmetricIV
         /// </summary>
-        private byte[] bIVs = Encoding.ASCII.GetBytes("IV__HERE"); 
+        private byte[] bIVs = Encoding.ASCII.GetBytes(ConfigurationManager.AppSettings["RenneDor.Ezsocio.SymmetricIV"]); 
         #endregion
         public SymmetricAlgorithmProvider()
         {

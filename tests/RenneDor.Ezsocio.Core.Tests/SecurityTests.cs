@@ -22,6 +22,7 @@ namespace RenneDor.Ezsocio.Core.Tests
                 () => CryptographyManager.EncodePassowrd("pa55word"));
             Assert.NotEqual(cypher, rc2);
             Assert.Equal("pa55word", new RC2Creator().Create().Decrypting(rc2));
+            Assert.NotEqual(cypher, Settings.With("RenneDor.Ezsocio.SymmetricKey", "87654321", () => CryptographyManager.EncodePassowrd("pa55word密码")));
         }
 
         [Fact]
@@ -31,7 +32,8 @@ namespace RenneDor.Ezsocio.Core.Tests
             Assert.Equal(PasswordFormat.Hashed, Settings.With(Format, "Hashed", () => Utils.PasswordFormat));
             Assert.Equal(PasswordFormat.Clear, Settings.With(Format, "Unknown", () => Utils.PasswordFormat));
 
-            Assert.Equal("secret", Settings.With(Format, "Hashed", () => CryptographyManager.DecodePassword(CryptographyManager.EncodePassowrd("secret"))));
+            var hash = Convert.ToBase64String(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes("secret")));
+            Assert.Equal(hash, Settings.With(Format, "Hashed", () => CryptographyManager.DecodePassword(CryptographyManager.EncodePassowrd("secret"))));
             Assert.Throws<InvalidOperationException>(() => Settings.With(Format, "Hashed", () => CryptographyManager.EncodePassowrd("")));
             Assert.Equal("secret", Settings.With(Format, "Clear", () => CryptographyManager.EncodePassowrd("secret")));
             Assert.ThrowsAny<Exception>(() => Settings.With(Format, "Clear", () => CryptographyManager.DecodePassword("secret")));
