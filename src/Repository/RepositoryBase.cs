@@ -252,7 +252,7 @@ namespace RenneDor.Ezsocio.Core.Repository
             if (memberExpression == null)
                 throw new NotSupportedException("The given expression is not supported.");
 
-            var name = memberExpression.Member.Name;
+            var name = GetMetaTable(typeof(TEntity)).RowType.GetDataMember(memberExpression.Member).MappedName;
             DeleteEntity(typeof(TEntity), new List<KeyValuePair<string, object>>
                                               {
                                                   new KeyValuePair<string, object>(name, value)
@@ -392,7 +392,8 @@ namespace RenneDor.Ezsocio.Core.Repository
             var sbUpdate = new StringBuilder();
             foreach (var change in changes)
             {
-                if ((from m in dataMembers where m.Name == change.Key && !m.IsAssociation select m).Count() != 1)
+                var member = (from m in dataMembers where m.Name == change.Key && !m.IsAssociation select m).SingleOrDefault();
+                if (member == null)
                 {
                     continue;// skip filter members which are not in the entity
                 }
@@ -401,12 +402,12 @@ namespace RenneDor.Ezsocio.Core.Repository
 
                 if (change.Value != null)
                 {
-                    sbUpdate.Append(change.Key + " = {" + parameters.Count + "}");
+                    sbUpdate.Append(member.MappedName + " = {" + parameters.Count + "}");
                     parameters.Add(change.Value);
                 }
                 else
                 {
-                    sbUpdate.Append(change.Key + " = NULL");
+                    sbUpdate.Append(member.MappedName + " = NULL");
                 }
             }
 
@@ -488,7 +489,9 @@ namespace RenneDor.Ezsocio.Core.Repository
             if (identityMember != null)
             {
                 insertCommand.AppendFormat("SELECT * From {1} Where {0} = (CONVERT(Int,SCOPE_IDENTITY())) ", identityMember.MappedName, table.TableName);
-                DataContext.ExecuteQuery(type, insertCommand.ToString(), parameters.ToArray());
+                object saved = DataContext.ExecuteQuery(type, insertCommand.ToString(), parameters.ToArray()).Cast<object>().First();
+                object target = entity;
+                identityMember.StorageAccessor.SetBoxedValue(ref target, identityMember.StorageAccessor.GetBoxedValue(saved));
             }
             else
             {

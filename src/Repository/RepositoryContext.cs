@@ -19,6 +19,7 @@ namespace RenneDor.Ezsocio.Core.Repository
         public RepositoryContext()
             : base(Utils.DatabaseConnectionString)
         {
+            ResetContext(true);
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace RenneDor.Ezsocio.Core.Tests
         [Column(Storage = "name")]
         public string Name { get { return name; } set { name = value; Changed("Name"); } }
 
-        [Column(Storage = "rank")]
+        [Column(Name = "Position", Storage = "rank")]
         public int? Rank { get { return rank; } set { rank = value; Changed("Rank"); } }
 
         private void Changed(string member)
@@ -97,9 +97,9 @@ namespace RenneDor.Ezsocio.Core.Tests
 
     public class RepositoryTests
     {
-        private readonly SqlServerConnection db = Database("CREATE TABLE Items (Id INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT DEFAULT 'none', Rank INT);"
+        private readonly SqlServerConnection db = Database("CREATE TABLE Items (Id INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT DEFAULT 'none', Position INT);"
             + "CREATE TABLE Tags (Name TEXT PRIMARY KEY, IsDeleted BIT NOT NULL); CREATE TABLE Notes (Text TEXT);"
-            + "INSERT INTO Items (Name, Rank) VALUES ('a', 1), ('b', 2), ('c', 3);");
+            + "INSERT INTO Items (Name, Position) VALUES ('a', 1), ('b', 2), ('c', 3);");
 
         private static SqlServerConnection Database(string sql)
         {
@@ -135,7 +135,9 @@ namespace RenneDor.Ezsocio.Core.Tests
         public void InsertsWithAndWithoutIdentity()
         {
             var repository = new ItemRepository(db, false);
-            repository.Insert(new Item { Rank = 7 });
+            var inserted = new Item { Rank = 7 };
+            repository.Insert(inserted);
+            Assert.Equal(4, inserted.Id);
             repository.Insert(new Tag { Name = "news" });
             repository.Insert(new Note { Text = "hello" });
             var item = Reader().Get(4);
@@ -193,8 +195,8 @@ namespace RenneDor.Ezsocio.Core.Tests
         public void RunsStoredProcedures()
         {
             Execute(db, "CREATE PROCEDURE AllItems AS SELECT * FROM Items");
-            Execute(db, "CREATE PROCEDURE ItemsFrom AS SELECT * FROM Items WHERE Rank >= @MinRank");
-            Execute(db, "CREATE PROCEDURE RankAll AS UPDATE Items SET Rank = @Rank");
+            Execute(db, "CREATE PROCEDURE ItemsFrom AS SELECT * FROM Items WHERE Position >= @MinRank");
+            Execute(db, "CREATE PROCEDURE RankAll AS UPDATE Items SET Position = @Rank");
             var repository = Reader();
             Assert.Equal(3, repository.Query("AllItems").Count);
             Assert.Equal(new[] { "b", "c" }, repository.Query("ItemsFrom", "@MinRank", 2).Select(i => i.Name));
