@@ -33,7 +33,7 @@ namespace RenneDor.Ezsocio.Core.Web
         public static string Resource(this Controller controller, string expression, params object[] args)
         {
             string virtualPath = "~/";
-            return GetResource(controller.HttpContext, expression, virtualPath, args);
+            return GetResource(controller.HttpContext, GetExpression(expression), virtualPath, args);
         }
 
         private static string GetResource(HttpContextBase httpContext, string expression, string virtualPath, object[] args)

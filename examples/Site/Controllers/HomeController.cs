@@ -17,7 +17,7 @@ namespace ExampleSite.Controllers
 
         public ActionResult Greeting(string id)
         {
-            return Content(this.Resource("labels, Welcome", id));
+            return Content(this.Resource("Welcome", id));
         }
 
         public ActionResult Find(string id)
