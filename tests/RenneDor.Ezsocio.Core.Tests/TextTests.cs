@@ -25,6 +25,8 @@ namespace RenneDor.Ezsocio.Core.Tests
             Assert.Equal("<ul><li>ab</li>……</ul>", StringUtils.StringFormat("<ul><li>ab</li><li>cd</li></ul>", 2, false));
             Assert.Equal("<table><tr><td>ab</td><td>……</td></tr></table>", StringUtils.StringFormat("<table><tr><td>ab</td><td>cd</td></tr><tr><td>ef</td></tr></table>", 2, false));
             Assert.Equal("short", StringUtils.StringFormat("short", 10, false));
+            Assert.Equal("hello……<b>", StringUtils.StringFormat("hello world<b>", 5, false));
+            Assert.Equal("1 < 2……", StringUtils.StringFormat("1 < 2 and more", 5, false));
         }
 
         [Fact]
@@ -35,6 +37,7 @@ namespace RenneDor.Ezsocio.Core.Tests
             Assert.Equal(new[] { "/v.swf" }, StringUtils.GetVideoUrl(html));
             Assert.Empty(StringUtils.GetImgUrl("no images"));
             Assert.Equal("a\\\\b\\/c\\'d", StringUtils.JsonString("a\\b/c'd"));
+            Assert.Equal("say \\\"hi\\\"\\r\\n", StringUtils.JsonString("say \"hi\"\r\n"));
             Assert.True("li.lei@example.com".IsEmail());
             Assert.False("li.lei#example.com".IsEmail());
         }

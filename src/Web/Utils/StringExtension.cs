@@ -13,7 +13,7 @@ namespace RenneDor.Ezsocio.Core.Web.Utils
         public static bool IsEmail(this string email)
         {
             return Regex.IsMatch( email,
-           @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
+           @"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$");
         }
     }
 

@@ -49,10 +49,10 @@ namespace RenneDor.Ezsocio.Core.Web.Utils
                     {
                         String one = content.Substring(i, 1);
 
-                        if (one == "<")     //遇到了HTML标记
+                        if (one == "<" && content.IndexOf(">", i) > -1)     //遇到了HTML标记
                         {
 
-                            string testOne = content.Substring(i + 1, 3).ToLower();  //截取标签判断是什么标签
+                            string testOne = content.Substring(i + 1, Math.Min(3, content.Length - i - 1)).ToLower();  //截取标签判断是什么标签
                             if (testOne.IndexOf("p") == 0 && testOne.IndexOf("pre") != 0)       //p标签的开始
                             {
                                 p = content.IndexOf(">", i) + 1;
@@ -191,7 +191,7 @@ namespace RenneDor.Ezsocio.Core.Web.Utils
         public static List<string> GetImgUrl(string content)
         {
             List<string> imgUrlCollect = new List<string>();
-            int i = content.IndexOf("<img", 0);
+            int i = content.IndexOf("<img", 0, StringComparison.OrdinalIgnoreCase);
             if (i > -1)
             {
                 string pattern = @"<IMG[^>]*?src\s*=\s*(""(?<src>[^""]+?)""|'(?<src>[^']+?)'|(?<src>[^\s>]+))[^>]*?>";
@@ -216,7 +216,7 @@ namespace RenneDor.Ezsocio.Core.Web.Utils
         public static List<string> GetVideoUrl(string content)
         {
             List<string> imgUrlCollect = new List<string>();
-            int i = content.IndexOf("<embed", 0);
+            int i = content.IndexOf("<embed", 0, StringComparison.OrdinalIgnoreCase);
             if (i > -1)
             {
                 string pattern = @"<EMBED[^>]*?src\s*=\s*(""(?<src>[^""]+?)""|'(?<src>[^']+?)'|(?<src>[^\s>]+))[^>]*?>";
@@ -240,6 +240,9 @@ namespace RenneDor.Ezsocio.Core.Web.Utils
             str = str.Replace("\\", "\\\\");
             str = str.Replace("/", "\\/");
             str = str.Replace("'", "\\'");
+            str = str.Replace("\"", "\\\"");
+            str = str.Replace("\r", "\\r");
+            str = str.Replace("\n", "\\n");
 
             return str;
         }
