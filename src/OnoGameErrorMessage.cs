@@ -62,6 +62,7 @@ namespace RenneDor.Ezsocio.Core
           new ErrorMapping(ONO_IMAGE_UPLOAD_CONTEXT_NULL, "上传参数为空"),
           new ErrorMapping(ONO_IMAGE_TYPE_NOT_SUPPORT, "图片格式不支持"),
           new ErrorMapping(ONO_IMAGE_TOO_LARGE, "图片太大，无法上传"),
+          new ErrorMapping(ONO_IMAGE_SAVE_ERROR, "图片保存失败"),
           new ErrorMapping(ONO_UNDEFINED_ERROR, "发生未定义错误"),
           new ErrorMapping(ONO_EMAIL_SUCCESS, "发送邮件成功"),
           new ErrorMapping(ONO_EMAIL_FAILED, "发送邮件失败"),

@@ -35,7 +35,7 @@ namespace RenneDor.Ezsocio.Core.Common
         /// <returns></returns>
         public static T Deserialize<T>(string jsonDatas)
         {
-            return Deserialize<T>(jsonDatas, Encoding.Default);
+            return Deserialize<T>(jsonDatas, Encoding.UTF8);
         }
         /// <summary>
         /// 类型反序列化
