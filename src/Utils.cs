@@ -73,17 +73,17 @@ namespace RenneDor.Ezsocio.Core
             get
             {
                 string passwordFormat = ConfigurationManager.AppSettings["RenneDor.Ezsocio.PasswordFormat"];
-                PasswordFormat resutl = PasswordFormat.Clear;
+                PasswordFormat result = PasswordFormat.Clear;
                 switch (passwordFormat)
                 {
                     case "Encrypted":
-                        resutl = PasswordFormat.Encrypted;
+                        result = PasswordFormat.Encrypted;
                         break;
                     case "Hashed":
-                        resutl = PasswordFormat.Hashed;
+                        result = PasswordFormat.Hashed;
                         break;
                 }
-                return resutl;
+                return result;
             }
         }
 
