@@ -21,8 +21,7 @@ namespace RenneDor.Ezsocio.Core.ExceptionHandling
         /// <returns>The fully constructed and initialized object.</returns>
         public IExceptionHandler Assemble(IBuilderContext context, ExceptionHandlerData objectConfiguration, IConfigurationSource configurationSource, ConfigurationReflectionCache reflectionCache)
         {
-            DataAccessHandler runtimeObject = new DataAccessHandler();
-            return runtimeObject;
+            return new DataAccessHandler();
         }
     }
 }

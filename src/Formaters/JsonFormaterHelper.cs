@@ -14,8 +14,7 @@ namespace RenneDor.Ezsocio.Core.Formaters
             using (var stream = new MemoryStream(data))
             {
                 stream.Position = 0;
-                var obj = (T) jsonSerializer.ReadObject(stream);
-                return obj;
+                return (T) jsonSerializer.ReadObject(stream);
             }
         }
 

@@ -437,7 +437,7 @@ namespace RenneDor.Ezsocio.Core.Repository
             }
             catch (Exception ex)
             {
-                System.Diagnostics.Debug.WriteLine(ex);
+                Debug.WriteLine(ex);
                 throw;
             }
         }

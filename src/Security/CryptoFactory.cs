@@ -11,9 +11,9 @@ namespace RenneDor.Ezsocio.Core.Security
         #region Fields
 
         private static readonly string securityAss =
-            System.Configuration.ConfigurationManager.AppSettings["RenneDor.Ezsocio.SecurityAssembly"];
+            ConfigurationManager.AppSettings["RenneDor.Ezsocio.SecurityAssembly"];
         private static readonly string symmetricAlgo =
-            System.Configuration.ConfigurationManager.AppSettings["RenneDor.Ezsocio.SymmetricAlgorithmType"];
+            ConfigurationManager.AppSettings["RenneDor.Ezsocio.SymmetricAlgorithmType"];
         #endregion
 
         #region Public Method

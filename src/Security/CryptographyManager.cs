@@ -26,9 +26,9 @@ namespace RenneDor.Ezsocio.Core.Security
         /// A new provider is created on every call, so it always follows the current format
         /// setting.
         /// </summary>
-        private static RenneDor.Ezsocio.Core.Security.ICryptographyProvider LoadProvider()
+        private static ICryptographyProvider LoadProvider()
         {
-            ICryptographyProvider cryptoService = CryptoFactory.NonCrptoCreate();
+            ICryptographyProvider cryptoService;
             switch (Utils.PasswordFormat)
             {
                 case PasswordFormat.Encrypted:

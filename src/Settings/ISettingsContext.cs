@@ -7,7 +7,7 @@ namespace RenneDor.Ezsocio.Core.Settings
     /// </summary>
     public interface ISettingsContext
     {
-        System.Guid SettingsId { get; set; }
+        Guid SettingsId { get; set; }
 
         ISettingsBehavior SettingsBehavior { get; set; }
 

@@ -28,9 +28,8 @@ namespace RenneDor.Ezsocio.Core.Web
 
         public static ViewEngineResult FindView(ControllerContext controllerContext, string viewName)
         {
-            ViewEngineResult viewResult = null;
             WebFormViewEngine viewEngine = ViewEngines.Engines.SingleOrDefault() as WebFormViewEngine;
-            viewResult = viewEngine.FindView(controllerContext, viewName, "", false);
+            ViewEngineResult viewResult = viewEngine.FindView(controllerContext, viewName, "", false);
             if (viewResult.View == null)
             {
                 //fall back to partial view
