@@ -87,7 +87,7 @@ namespace RenneDor.Ezsocio.Core.Repository
         {
             // The mapped NEWID function is meant to be composed into LINQ queries and translated
             // to SQL. Calling it directly runs it as its own database call.
-            return (Guid)(this.ExecuteMethodCall(this, (MethodInfo)(MethodInfo.GetCurrentMethod())).ReturnValue);
+            return (Guid)(this.ExecuteMethodCall(this, (MethodInfo)MethodInfo.GetCurrentMethod()).ReturnValue);
         }
 
         #endregion
